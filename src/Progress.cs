@@ -14,10 +14,16 @@ public class Progress : MonoBehaviour
     // Start is called before the first frame update
    public void Start()
     {
-        // The first Progress to start becomes the shared instance; later copies never replace it.
+        // The first Progress to start becomes the shared instance and is kept across scene loads;
+        // later copies are destroyed.
         if (instance == null)
         {
             instance = this;
+            DontDestroyOnLoad(gameObject);
+        }
+        else
+        {
+            Destroy(gameObject);
         }
     }
 

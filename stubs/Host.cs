@@ -23,8 +23,10 @@ public static class Host
             Console.WriteLine(Run(line));
     }
 
+    // Starts the game afresh at a scene.
     public static string Open(string scene)
     {
+        GameObject.all.ToList().ForEach(GameObject.Destroy);
         SceneManager.builder = Build;
         SceneManager.LoadScene(scene);
         SceneManager.Apply();
@@ -120,10 +122,8 @@ public static class Host
         else if (scene == "Progress")
         {
             var progress = new GameObject("Progress").AddComponent<Progress>();
-            progress.progressText = progress.gameObject.AddComponent<Text>();
-            var marker = new GameObject("Marker");
-            progress.hugeusProgress = marker.AddComponent<Image>();
-            progress.hugeusPosition = marker.AddComponent<RectTransform>();
+            progress.hugeusProgress = progress.gameObject.AddComponent<Image>();
+            progress.hugeusPosition = progress.gameObject.AddComponent<RectTransform>();
         }
         else
         {

@@ -24,6 +24,8 @@ public class Object
             component.gameObject.components.Remove(component);
     }
 
+    public static void DontDestroyOnLoad(Object target) => ((GameObject)target).kept = true;
+
     // A destroyed object compares equal to null, as the engine's own objects do.
     public static bool operator ==(Object a, Object b) => a is null || a.destroyed ? b is null || b.destroyed : ReferenceEquals(a, b);
     public static bool operator !=(Object a, Object b) => !(a == b);
@@ -34,6 +36,7 @@ public class GameObject : Object
     internal static readonly List<GameObject> all = new();
     internal readonly List<Component> components = new();
     public string tag = "Untagged";
+    internal bool kept;
 
     public GameObject(string name)
     {

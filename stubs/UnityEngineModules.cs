@@ -32,7 +32,7 @@ namespace UnityEngine.SceneManagement
 
         public static void LoadScene(string sceneName, LoadSceneMode mode = LoadSceneMode.Single) => pending.Add((sceneName, mode));
 
-        // Carried out at a frame's end; a single load destroys the objects of every loaded scene.
+        // Carried out at a frame's end; a single load destroys the objects of every loaded scene but the kept ones.
         internal static void Apply()
         {
             var loads = pending.ToList();
@@ -41,7 +41,7 @@ namespace UnityEngine.SceneManagement
             {
                 if (mode == LoadSceneMode.Single)
                 {
-                    GameObject.all.ToList().ForEach(Object.Destroy);
+                    GameObject.all.Where(o => !o.kept).ToList().ForEach(Object.Destroy);
                     scenes.Clear();
                 }
                 scenes.Add(sceneName);

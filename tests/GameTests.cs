@@ -141,13 +141,12 @@ public class GameTests
         Assert.Equal(new[] { "Level1CutScene", "Progress" }, scenes);
         Play("click Continue", "click Yes", "wait 2");
         Assert.Equal(new[] { "Level1AfterCutsceneYes", "Progress" }, scenes);
-        Assert.Equal(new Vector2(30, -44), Get<RectTransform>("Marker").anchoredPosition);
+        Assert.Equal(new Vector2(30, -44), Get<RectTransform>("Progress").anchoredPosition);
         Open("Level1CutScene", "wait 30", "click Continue", "wait 30", "click Continue");
-        var progress = Progress.instance;
         Play("click No", "wait 2");
-        Assert.Equal(-20, progress.score);
+        Assert.Equal(-20, Progress.instance.score);
         Assert.Equal(new[] { "Level1AfterCutsceneNo", "Progress" }, scenes);
-        Assert.Equal(new Vector2(-50, -44), Get<RectTransform>("Marker").anchoredPosition);
+        Assert.Equal(new Vector2(-50, -44), Get<RectTransform>("Progress").anchoredPosition);
     }
 
     [Fact]
